@@ -1,5 +1,4 @@
 using AFEngine;
-using Behaviac;
 using UnityEngine;
 
 /// <summary>

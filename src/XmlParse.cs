@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// Plain data holder with public fields and a parameterless constructor, which lets a JSON or XML
