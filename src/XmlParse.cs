@@ -102,7 +102,7 @@ public class Menu
         {
             for (int i = 0; i < menus.Length; i++)
             {
-                if (menus[i].Name == name)
+                if (menus[i] != null && menus[i].Name == name)
                 {
                     return menus[i];
                 }
