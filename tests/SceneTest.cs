@@ -16,6 +16,8 @@ public abstract class SceneTest : IDisposable
     protected SceneTest()
     {
         Time.timeScale = 1f;
+        Screen.SetResolution(1136, 640, false);
+        GameMsgReceive.GameScale = 1f;
         EngineHost.SetProductName("Game");
         EngineHost.JavaCalls.Clear();
         EngineHost.JavaAnswers.Clear();
