@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest : IDisposable
 {
-    protected readonly ExampleScene mScene = ExampleScene.Build();
+    protected readonly ExampleScene mScene;
 
     protected SceneTest()
     {
@@ -28,6 +28,7 @@ public abstract class SceneTest : IDisposable
         LittleMap.OffDeadTime = 0;
         GameMsgReceive.ZhanShenID = 0;
         GameMsgReceive.ZhanShenTitle = null;
+        mScene = ExampleScene.Build();
     }
 
     public void Dispose()
