@@ -7,8 +7,6 @@ using Xunit;
 
 public class ComponentTests : SceneTest
 {
-    const string Java = "com.brivania.library.SupportClass.";
-
     [Fact]
     public void NotificationsOnStartPauseAndQuit()
     {
@@ -19,14 +17,14 @@ public class ComponentTests : SceneTest
         EngineHost.Pause(false);
         EngineHost.Quit();
 
-        List<string> calls = EngineHost.JavaCalls;
+        List<string> calls = EngineHost.JavaCalls.Select(call => call.Split("SupportClass.")[1]).ToList();
         Assert.Equal(8, calls.Count);
-        Assert.StartsWith(Java + "addNotifyAt(11, 6, 游戏, 混沌魔王", calls[0]);
-        Assert.StartsWith(Java + "addNotifyAt(20, 6, 游戏, ", calls[3]);
-        Assert.Equal(Java + "setNotifyEnabled(True)", calls[4]);
-        Assert.Equal(Java + "setNotifyEnabled(False)", calls[5]);
-        Assert.Equal(Java + "clearOnceTimeNotify()", calls[6]);
-        Assert.Equal(Java + "addNotifyAfter(游戏, 经验大餐已经备好，是时候上线领取离线经验啦！, 450)", calls[7]);
+        Assert.StartsWith("addNotifyAt(11, 6, 游戏, 混沌魔王", calls[0]);
+        Assert.StartsWith("addNotifyAt(20, 6, 游戏, ", calls[3]);
+        Assert.Equal("setNotifyEnabled(True)", calls[4]);
+        Assert.Equal("setNotifyEnabled(False)", calls[5]);
+        Assert.Equal("clearOnceTimeNotify()", calls[6]);
+        Assert.Equal("addNotifyAfter(游戏, 经验大餐已经备好，是时候上线领取离线经验啦！, 450)", calls[7]);
     }
 
     [Fact]
