@@ -11,8 +11,7 @@ namespace UnityEngine
     public enum TextureFormat
     {
         RGB24,
-        RGBA32,
-        ARGB32
+        RGBA32
     }
 
     public enum TextureWrapMode

@@ -60,11 +60,6 @@ namespace UnityEngine
         {
             return v * d;
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Color
