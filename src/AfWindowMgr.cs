@@ -372,8 +372,9 @@ public class AfWindowMgr : MonoBehaviour
     {
         if (curWindow != null)
         {
-            curWindow.Close();
+            AfWindow window = curWindow;
             curWindow = null;
+            window.Close();
         }
     }
 

@@ -164,15 +164,15 @@ public class MenuWindowTests : SceneTest
     public void CloseByMessageSendsTheRollback()
     {
         FullShieldWindowMsg msg = new FullShieldWindowMsg("聊天", "", null);
-        msg.messageRollBack = new Msgparam { msgType = UIMsgReceive.UI_TIP, param = "back" };
+        msg.messageRollBack = new Msgparam { msgType = UIMsgReceive.UI_SHORTCUTBAR, param = new FullShieldWindowMsg("公告", "", null) };
         Send(UIMsgReceive.UI_SHORTCUTBAR, msg);
         AfWindow window = Mgr.curWindow;
 
         Send(UIMsgReceive.UI_SHORTCUTBAR, null, 1);
 
         Assert.True(window == null);
-        Assert.Null(Mgr.curWindow);
-        Assert.Equal("back", Global.uiMsgReceive.mTipLabel.text);
+        Assert.Equal("公告", Mgr.curWindow.curMainMenu);
+        Assert.True(Mgr.isOpen("公告"));
     }
 
     [Fact]
