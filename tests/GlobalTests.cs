@@ -149,6 +149,7 @@ public class GlobalTests : SceneTest
     {
         EngineHost.JavaAnswers["GetSDKValue"] = "1";
         Assert.Equal(1, Global.isChild);
+        Assert.Contains(EngineHost.JavaCalls, call => call.EndsWith("SupportClass.GetSDKValue(Game_Role_Is_Child)"));
         EngineHost.JavaAnswers.Clear();
         Assert.Equal(1, Global.isChild);
         EngineHost.JavaAnswers["GetSDKValue"] = "0";

@@ -104,6 +104,7 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
+            CallStatic(methodName, args);
             object answer;
             if (EngineHost.JavaAnswers.TryGetValue(methodName, out answer))
             {
