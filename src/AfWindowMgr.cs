@@ -699,7 +699,7 @@ public class AfWindowMgr : MonoBehaviour
                     List<int> keys = Global.mInterClient.mEnable_Window["windownid"] as List<int>;
                     for (int i = 0; i < menu.menus.Length; i++)
                     {
-                        bool bValid = CheckActivityMenuValid(menu.menus[i], keys);
+                        bool bValid = menu.menus[i] != null && CheckActivityMenuValid(menu.menus[i], keys);
                         if (bValid) validMenus.Add(menu.menus[i]);
                     }
                 }

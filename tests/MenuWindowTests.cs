@@ -310,6 +310,9 @@ public class MenuWindowTests : SceneTest
         Assert.Equal(new[] { "在线奖励", "邮件", "离线经验" }, menus[0].menus.Select(m => m.Name));
         Assert.Equal(new[] { "离线经验", "日常任务", "我要变强" }, menus[1].menus.Select(m => m.Name));
         Assert.Equal(112, menus[0].menus[0].activityKey);
+
+        Menu withNull = new JsonParse().Parse<Menu>("{\"menus\":[null,{\"Name\":\"日常任务\"}]}");
+        Assert.Equal(new[] { "日常任务" }, AfWindowMgr.MenuFilter(withNull, "menu_others").menus.Select(m => m.Name));
     }
 
     [Fact]
