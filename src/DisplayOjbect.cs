@@ -357,14 +357,21 @@ public class MapCube : MonoBehaviour
 {
     public Shader shader;
 
+    private Material mMaterial;
+
     /// <summary>
-    /// Each call makes a new Material from the shader, and the previous one is not reused.
+    /// Each call makes a new Material from the shader and destroys the one the previous call made.
     /// </summary>
     public void SetTexture(Texture2D texture)
     {
+        if (this.mMaterial != null)
+        {
+            UnityEngine.Object.Destroy(this.mMaterial);
+        }
         Material material = new Material(this.shader);
         material.mainTexture = texture;
         base.GetComponent<Renderer>().material = material;
+        this.mMaterial = material;
     }
 }
 
