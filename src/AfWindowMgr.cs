@@ -250,7 +250,7 @@ public class AfWindowMgr : MonoBehaviour
             }
 
             // The chat menu disables the hotkey bar. Other full-screen menus enable it only when
-            // the target's state is not 7 and no loading effect is showing.
+            // the target is not dead and no loading effect is showing.
             if (DisplayMap.mTarget != null)
             {
                 if (nmsg.menu == "聊天")
@@ -259,7 +259,7 @@ public class AfWindowMgr : MonoBehaviour
                 }
                 else
                 {
-                    if (DisplayMap.mTarget.mState != 7 && !Global.uiMsgReceive.GameCameraEffect.showLoading)
+                    if (DisplayMap.mTarget.mState != Action.die && !Global.uiMsgReceive.GameCameraEffect.showLoading)
                     {
                         Global.uiMsgReceive.mHotKey.OpenHotkey = true;
                     }

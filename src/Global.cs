@@ -374,9 +374,9 @@ public class Global
     public static void Alert(string msg)
     {
         Msgparam param = new Msgparam();
-        // 3074 is the UI message type that shows the text. mUIReceive must be set before this is
+        // UI_TIP is the UI message type that shows the text. mUIReceive must be set before this is
         // called.
-        param.msgType = 3074;//什么类型的消息NPC对话
+        param.msgType = UIMsgReceive.UI_TIP;//什么类型的消息NPC对话
         param.param = msg;
 
         mUIReceive.SendMessage("uiToui", param);

@@ -17,9 +17,8 @@ public class TimeInterval{
 				
 		long cur_time = System.DateTime.Now.ToUniversalTime().Ticks;
 		
-		// There are 10000 ticks per millisecond, so interval_time is in milliseconds. Returning
-		// true also restarts the interval.
-		if( (cur_time - mStartTime)/10000 >= interval_time){			
+		// interval_time is in milliseconds. Returning true also restarts the interval.
+		if( (cur_time - mStartTime)/System.TimeSpan.TicksPerMillisecond >= interval_time){			
 			mStartTime = cur_time;
 			return true;
 		}
@@ -38,6 +37,6 @@ public class TimeInterval{
 	/// </returns>
 	public int GetTime(){
 		long time = System.DateTime.Now.ToUniversalTime().Ticks - mOrgTime;
-		return (int)(time/10000);
+		return (int)(time/System.TimeSpan.TicksPerMillisecond);
 	}
 }
