@@ -199,8 +199,7 @@ public class DisplayPixesObject : MonoBehaviour
                 {
                     // With no name text there is no width to measure, so a fixed 70-pixel offset
                     // from the label is used.
-                    float num4 = 70f;
-                    this.VipSprite.transform.localPosition = new Vector3(this.mTextName.transform.localPosition.x + num4, this.mTextName.transform.localPosition.y, this.mTextName.transform.localPosition.z - 0.001f);
+                    this.VipSprite.transform.localPosition = new Vector3(this.mTextName.transform.localPosition.x + 70f, this.mTextName.transform.localPosition.y, this.mTextName.transform.localPosition.z - 0.001f);
                 }
                 this.VipSprite.gameObject.SetActive(true);
             }
@@ -245,7 +244,7 @@ public class DisplayPixesObject : MonoBehaviour
         if (this.HideObj)
         {
             // Hidden objects sit at a fixed depth of -0.5, whatever row they are in.
-            base.transform.localPosition = new Vector3((float)this.mPixelPositionX, (float)-this.mPixelPositionY, (float)-0.5f);
+            base.transform.localPosition = new Vector3(this.mPixelPositionX, -this.mPixelPositionY, -0.5f);
         }
         else
         {
@@ -262,7 +261,7 @@ public class DisplayPixesObject : MonoBehaviour
                 // everything in one row shares a depth.
                 num = (this.mPixelPositionY >> 5) << 5;
             }
-            base.transform.localPosition = new Vector3((float)this.mPixelPositionX, (float)-this.mPixelPositionY, -num / 100f);
+            base.transform.localPosition = new Vector3(this.mPixelPositionX, -this.mPixelPositionY, -num / 100f);
         }
     }
 
@@ -310,7 +309,7 @@ public class DisplayPixesObject : MonoBehaviour
         {
             num = (this.mPixelPositionY >> 5) << 5;
         }
-        base.transform.localPosition = new Vector3((float)this.mPixelPositionX, (float)-this.mPixelPositionY, -num / 100f);
+        base.transform.localPosition = new Vector3(this.mPixelPositionX, -this.mPixelPositionY, -num / 100f);
     }
 
     public tk2dSprite CloneEffect()
@@ -612,14 +611,14 @@ public class TitleSorter
         // "HPBar" in HpText. Otherwise GetHpBarTransform returns null.
         for (int i = 0; i < player.HpText.Count; i++)
         {
-            if ((player.HpText[i]).name == "HP" && player.HpText[i].activeSelf)
+            if (player.HpText[i].name == "HP" && player.HpText[i].activeSelf)
             {
                 Vector3 HPPos = player.mTextName.transform.localPosition;
                 HPPos.x = 25.6f;
                 HPPos.y = GetHpBarTransform(player).localPosition.y + 20;
                 player.HpText[i].transform.localPosition = HPPos;
             }
-            else if ((player.HpText[i]).name.Equals("HPBar") && player.HpText[i].activeSelf)
+            else if (player.HpText[i].name.Equals("HPBar") && player.HpText[i].activeSelf)
             {
                 Vector3 HPPos = player.mTextName.transform.localPosition;
                 // The bar's x is fixed, so it is not centred on the name. It sits 20 above the
@@ -814,7 +813,7 @@ public class TitleSorter
     {
         for (int i = 0; i < player.HpText.Count; i++)
         {
-            if ((player.HpText[i]).name.Equals("HPBar") && player.HpText[i].activeSelf)
+            if (player.HpText[i].name.Equals("HPBar") && player.HpText[i].activeSelf)
             {
                 return true;
             }
@@ -826,7 +825,7 @@ public class TitleSorter
     {
         for (int i = 0; i < player.HpText.Count; i++)
         {
-            if ((player.HpText[i]).name == "HPBar")
+            if (player.HpText[i].name == "HPBar")
             {
                 return player.HpText[i].transform;
             }

@@ -330,10 +330,9 @@ public class Global
 
         int value = 1;
         int temp = 0;
-        string v = control;
-        for (int i = 0; i < v.Length; i++)
+        for (int i = 0; i < control.Length; i++)
         {
-            string c = v.Substring(v.Length - 1 - i, 1);
+            string c = control.Substring(control.Length - 1 - i, 1);
             int n = System.Convert.ToInt32(c, 16);
             for (int k = 0; k <= 3; k++)
             {
@@ -389,7 +388,7 @@ public class Global
     {
         // Height divided by width, so this assumes landscape. 768/1024 gives 0.75, which counts as
         // an iPad; 0.6 to 0.7 counts as a phone.
-        float scale = (float)Screen.height / (float)Screen.width;
+        float scale = (float)Screen.height / Screen.width;
 
         return (scale > 0.73f) && (scale < 0.78f); //取平均值为:0.748,浮动范围:   //手机的比例图是0.6-0.7 
     }
