@@ -119,7 +119,7 @@ public class DisplayPixesObject : MonoBehaviour
         int param1;
         // Only these two object types get the rebirth tag and the level suffix. The ghost is
         // looked up by mParam as a decimal string.
-        if ((this.mObjectType == 0x1f5) || (this.mObjectType == 0x3e7))
+        if ((this.mObjectType == 501) || (this.mObjectType == 999))
         {
             param1 = 0;
             // mGhosts is shared with other threads, so every read takes the same lock.
@@ -181,7 +181,7 @@ public class DisplayPixesObject : MonoBehaviour
         }
         // color is packed as 0xRRGGBB. 0xFF8000 gives r=255, g=128, b=0, which is about (1, 0.5,
         // 0) after dividing by 255.
-        float r = (color >> 0x10) & 0xff;
+        float r = (color >> 16) & 0xff;
         float g = (color >> 8) & 0xff;
         float b = color & 0xff;
         this.mTextName.color = new Color(r / 255f, g / 255f, b / 255f);
@@ -298,8 +298,8 @@ public class DisplayPixesObject : MonoBehaviour
     {
         this.mLogicPositionX = x;
         this.mLogicPositionY = y;
-        this.mPixelPositionX = this.mLogicPositionX * 0x30;
-        this.mPixelPositionY = this.mLogicPositionY * 0x20;
+        this.mPixelPositionX = this.mLogicPositionX * 48;
+        this.mPixelPositionY = this.mLogicPositionY * 32;
         int num;
         if (this.mIsMain)
         {
