@@ -59,17 +59,17 @@ public class AndroidNotification : MonoBehaviour
     public static void U3D_SendToLibrary(string method, params object[] args)
     {
         // A new Java class handle is made for each call and disposed when the call ends.
-        using (AndroidJavaClass class1 = new AndroidJavaClass(SUPPORT_CLASS))
+        using (AndroidJavaClass supportClass = new AndroidJavaClass(SUPPORT_CLASS))
         {
-            class1.CallStatic(method, args);
+            supportClass.CallStatic(method, args);
         }
     }
 
     public static T U3D_GetFromLibrary<T>(string method, params object[] args)
     {
-        using (AndroidJavaClass class1 = new AndroidJavaClass(SUPPORT_CLASS))
+        using (AndroidJavaClass supportClass = new AndroidJavaClass(SUPPORT_CLASS))
         {
-            return class1.CallStatic<T>(method, args);
+            return supportClass.CallStatic<T>(method, args);
         }
     }
 }

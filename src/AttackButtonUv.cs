@@ -27,11 +27,11 @@ public class AttackButtonUv : MonoBehaviour
 			{
 				// Each axis moves 0.5 times its factor per period; with period 0.5 at 60 fps that
 				// is about 0.0167 per frame.
-				float num = 0.5f * Time.deltaTime / this.period;
-				Vector2 b = new Vector2(num, num);
-				b.x *= this.xfactor;
-				b.y *= this.yfactor;
-				this.sameMaterial.mainTextureOffset += b;
+				float step = 0.5f * Time.deltaTime / this.period;
+				Vector2 offset = new Vector2(step, step);
+				offset.x *= this.xfactor;
+				offset.y *= this.yfactor;
+				this.sameMaterial.mainTextureOffset += offset;
 			}
 			else if (this.time > this.period + this.waittime)
 			{

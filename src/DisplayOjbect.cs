@@ -114,28 +114,28 @@ public class DisplayPixesObject : MonoBehaviour
 
     public virtual void SetName(string _name, int color, int iconadd, int groupleader, bool Vip)
     {
-        string _name2 = _name;
-        this.mTextName.text = _name2;
-        int param1;
+        string originalName = _name;
+        this.mTextName.text = originalName;
+        int rebornLevel;
         // Only these two object types get the rebirth tag and the level suffix. The ghost is
         // looked up by mParam as a decimal string.
         if ((this.mObjectType == 501) || (this.mObjectType == 999))
         {
-            param1 = 0;
+            rebornLevel = 0;
             // mGhosts is shared with other threads, so every read takes the same lock.
             lock (Global.mInterClient.mMap.mGhosts)
             {
                 if (Global.mInterClient.mMap.mGhosts.ContainsKey(this.mParam.ToString()))
                 {
-                    param1 = Global.mInterClient.mMap.mGhosts[this.mParam.ToString()].mRebornLevel;
+                    rebornLevel = Global.mInterClient.mMap.mGhosts[this.mParam.ToString()].mRebornLevel;
                 }
             }
-            if (param1 > 0)
+            if (rebornLevel > 0)
             {
                 // NGUI reads [f1cc00]...[-] as a colour run. _name gets the plain tag and the
                 // label gets the coloured one.
-                _name = _name + $" [{param1}转]";
-                this.mTextName.text = _name2 + $" [f1cc00][{param1}转][-]";
+                _name = _name + $" [{rebornLevel}转]";
+                this.mTextName.text = originalName + $" [f1cc00][{rebornLevel}转][-]";
             }
             if (DisplayMap.mLevelFlag)
             {
@@ -248,20 +248,20 @@ public class DisplayPixesObject : MonoBehaviour
         }
         else
         {
-            int num;
+            int depthY;
             if (this.mIsMain)
             {
                 // The main object uses its exact pixel Y, so it sorts against others inside its
                 // own row.
-                num = this.mPixelPositionY;
+                depthY = this.mPixelPositionY;
             }
             else
             {
                 // Other objects snap to 32-pixel rows. Y=70 becomes 64, giving z = -0.64, so
                 // everything in one row shares a depth.
-                num = (this.mPixelPositionY >> 5) << 5;
+                depthY = (this.mPixelPositionY >> 5) << 5;
             }
-            base.transform.localPosition = new Vector3(this.mPixelPositionX, -this.mPixelPositionY, -num / 100f);
+            base.transform.localPosition = new Vector3(this.mPixelPositionX, -this.mPixelPositionY, -depthY / 100f);
         }
     }
 
@@ -300,28 +300,28 @@ public class DisplayPixesObject : MonoBehaviour
         this.mLogicPositionY = y;
         this.mPixelPositionX = this.mLogicPositionX * 48;
         this.mPixelPositionY = this.mLogicPositionY * 32;
-        int num;
+        int depthY;
         if (this.mIsMain)
         {
-            num = this.mPixelPositionY;
+            depthY = this.mPixelPositionY;
         }
         else
         {
-            num = (this.mPixelPositionY >> 5) << 5;
+            depthY = (this.mPixelPositionY >> 5) << 5;
         }
-        base.transform.localPosition = new Vector3(this.mPixelPositionX, -this.mPixelPositionY, -num / 100f);
+        base.transform.localPosition = new Vector3(this.mPixelPositionX, -this.mPixelPositionY, -depthY / 100f);
     }
 
     public tk2dSprite CloneEffect()
     {
         // The copy takes the original's parent, scale and position so it overlaps it exactly. It
         // is destroyed after 2.5 seconds, so callers must not keep it longer.
-        tk2dSprite original = UnityEngine.Object.Instantiate<tk2dSprite>(this.mEffect);
-        original.transform.parent = this.mEffect.transform.parent;
-        original.transform.localScale = this.mEffect.transform.localScale;
-        original.transform.localPosition = this.mEffect.transform.localPosition;
-        UnityEngine.Object.Destroy(original.gameObject, 2.5f);
-        return original;
+        tk2dSprite copy = UnityEngine.Object.Instantiate<tk2dSprite>(this.mEffect);
+        copy.transform.parent = this.mEffect.transform.parent;
+        copy.transform.localScale = this.mEffect.transform.localScale;
+        copy.transform.localPosition = this.mEffect.transform.localPosition;
+        UnityEngine.Object.Destroy(copy.gameObject, 2.5f);
+        return copy;
     }
 }
 
@@ -558,13 +558,13 @@ public class TitleSorter
                     // by ShowHuangChengMember.
                     if (titleTag.Equals("0") || titleTag.Equals("1"))
                     {
-                        Vector3 chentThreePos = player.mTextName.transform.localPosition;
-                        chentThreePos.y += 35;
+                        Vector3 titlePos = player.mTextName.transform.localPosition;
+                        titlePos.y += 35;
                         if (IsGangsNameActive(player))
                         {
-                            chentThreePos.y = player.GetGangsNameObj().transform.localPosition.y + 35;
+                            titlePos.y = player.GetGangsNameObj().transform.localPosition.y + 35;
                         }
-                        headwear.transform.localPosition = chentThreePos;
+                        headwear.transform.localPosition = titlePos;
                     }
                     break;
                 case "YuanShenLevel": // 元神
